@@ -274,6 +274,7 @@ namespace iCurrency_Desktop
                     chartSettings = new ChartSettings();
                 }
 
+                Directory.CreateDirectory(Program.Settings.ApplicationDirectory);
                 string fileName = Path.Combine(Program.Settings.ApplicationDirectory, "ChartSettings.xml");
                 var serializer = new XmlSerializer(typeof(ChartSettings));
 

@@ -1,0 +1,9 @@
+namespace iCurrency_Desktop.Communications
+{
+    enum CommmunicationsStatus
+    {
+        Ready,
+        Busy,
+        Error
+    }
+}
