@@ -61,7 +61,10 @@ namespace iCurrency_Desktop
             double low, high;
             GetScale(data, subscription, settings.displayOptions, out low, out high);
             Func<double, float> y = v => (float)(area.Bottom - (v - low) / (high - low) * area.Height);
-            Func<double, int, float> x = (i, count) => (float)(area.Left + i * (area.Width - 1) / (count - 1));
+            Func<double, float> x = i => (float)(area.Left + i * (area.Width - 1) / (data.Count - 1));
+            // filter resamples the history to its own length, so its index i stands at i * data.Count / length
+            List<double> filtered = FilterPeaksTrough.filter(data);
+            Func<double, float> filteredX = i => x(Math.Min(i * data.Count / filtered.Count, data.Count - 1));
 
             double vMin, vMax;
             if (settings.displayOptions != ChartSettings.ChartDisplayOptions.AutoscaleNoWarningBands && TryGetLimits(subscription, out vMin, out vMax))
@@ -73,26 +76,25 @@ namespace iCurrency_Desktop
                 g.ResetClip();
             }
 
-            g.DrawLines(new Pen(Color.White, 1.5f), data.Select((v, i) => new PointF(x(i, data.Count), y(v))).ToArray());
+            g.DrawLines(new Pen(Color.White, 1.5f), data.Select((v, i) => new PointF(x(i), y(v))).ToArray());
 
-            List<double> filtered = FilterPeaksTrough.filter(data);
             if (settings.showApproximationCurve)
-                g.DrawLines(new Pen(Color.Yellow, 1f), filtered.Select((v, i) => new PointF(x(i, filtered.Count), y(v))).ToArray());
+                g.DrawLines(new Pen(Color.Yellow, 1f), filtered.Select((v, i) => new PointF(filteredX(i), y(v))).ToArray());
 
             if (settings.showSupportResistancePoints)
             {
                 foreach (FilterPeaksTrough.Inflection inflection in FilterPeaksTrough.findInflections(filtered))
                 {
                     float r = 3f * zoom;
-                    g.FillEllipse(inflection.isPeak ? Brushes.OrangeRed : Brushes.LimeGreen, x(inflection.x, filtered.Count) - r, y(inflection.y) - r, 2 * r, 2 * r);
+                    g.FillEllipse(inflection.isPeak ? Brushes.OrangeRed : Brushes.LimeGreen, filteredX(inflection.x) - r, y(inflection.y) - r, 2 * r, 2 * r);
                 }
             }
 
             Dictionary<string, double> stats = FilterPeaksTrough.getProbabilities(data, settings.proximity);
             if (settings.showMinMaxLines)
             {
-                DrawLevel(g, area, font, Color.LightGray, y(stats["max"]), "max " + Format(stats["max"]));
-                DrawLevel(g, area, font, Color.LightGray, y(stats["min"]), "min " + Format(stats["min"]));
+                DrawLevel(g, area, font, Color.LightGray, y(stats["max"]), "max " + Format(stats["max"]), false);
+                DrawLevel(g, area, font, Color.LightGray, y(stats["min"]), "min " + Format(stats["min"]), false);
             }
             if (settings.showSupportResistanceLines)
             {
@@ -109,16 +111,20 @@ namespace iCurrency_Desktop
                             label += "  P " + value.ToString("0.0'%'", CultureInfo.InvariantCulture);
                         if (stats.TryGetValue("D" + side + n + (statsPercent ? "%" : ""), out value))
                             label += "  D " + (statsPercent ? value.ToString("0.00'%'", CultureInfo.InvariantCulture) : Format(value));
-                        DrawLevel(g, area, font, side == "L" ? Color.LimeGreen : Color.OrangeRed, y(level), label);
+                        DrawLevel(g, area, font, side == "L" ? Color.LimeGreen : Color.OrangeRed, y(level), label, true);
                     }
                 }
             }
         }
 
-        private static void DrawLevel(Graphics g, Rectangle area, Font font, Color color, float y, string label)
+        /// <summary>
+        /// A dashed line across the chart with its label above it, at the left or the right end.
+        /// </summary>
+        private static void DrawLevel(Graphics g, Rectangle area, Font font, Color color, float y, string label, bool right)
         {
             g.DrawLine(new Pen(color, 1f) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash }, area.Left, y, area.Right, y);
-            g.DrawString(label, font, new SolidBrush(color), area.Left + 2, y - font.Height);
+            float left = right ? area.Right - g.MeasureString(label, font).Width - 2 : area.Left + 2;
+            g.DrawString(label, font, new SolidBrush(color), left, y - font.Height);
         }
 
         private static string Format(double value)
