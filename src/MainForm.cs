@@ -29,6 +29,11 @@ namespace iCurrency_Desktop
         private ESwID selectedSubscription;
         private List<float> chartData;
 
+        /// <summary>
+        /// Updates from background threads that came before the window had a handle.
+        /// </summary>
+        private readonly List<MethodInvoker> pendingUpdates = new List<MethodInvoker>();
+
         private float rowHeight = 40f * Program.Settings.ZoomFactor;
 
         public MainForm()
@@ -48,6 +53,9 @@ namespace iCurrency_Desktop
             Program.Communications.CommunicationsStatusChanged += Communications_CommunicationsStatusChanged;
             Program.Subscriptions.SubscriptionsLoaded += Subscriptions_SubscriptionsLoaded;
             Program.Subscriptions.AlertImageReceived += Subscriptions_AlertImageReceived;
+            // The start-up thread may have fetched the alerts before this window listened
+            if (Program.Subscriptions.LatestAlert != null)
+                Subscriptions_AlertImageReceived(this, Program.Subscriptions.LatestAlert);
         }
 
         private void AddButton(string text, EventHandler click)
@@ -72,7 +80,12 @@ namespace iCurrency_Desktop
         {
             try
             {
-                Process.Start(url);
+                // Mono's shell execute does not find the desktop's handler for an address, so
+                // off Windows the page goes to xdg-open
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    Process.Start(url);
+                else
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
             }
             catch (Exception e)
             {
@@ -85,8 +98,27 @@ namespace iCurrency_Desktop
         /// </summary>
         private void OnWindowThread(MethodInvoker update)
         {
-            if (IsHandleCreated && !IsDisposed)
+            lock (pendingUpdates)
+            {
+                if (!IsHandleCreated)
+                {
+                    pendingUpdates.Add(update);
+                    return;
+                }
+            }
+            if (!IsDisposed)
                 BeginInvoke(update);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            lock (pendingUpdates)
+            {
+                foreach (MethodInvoker update in pendingUpdates)
+                    BeginInvoke(update);
+                pendingUpdates.Clear();
+            }
         }
 
         private void Communications_CommunicationsStatusChanged(object sender, EventArgs e)
@@ -273,6 +305,7 @@ namespace iCurrency_Desktop
             chartPanel.Resize += (s, e) => chartPanel.Invalidate();
 
             // alertPictureBox
+            alertPictureBox.BackColor = Color.FromArgb(28, 63, 110);
             alertPictureBox.Dock = DockStyle.Bottom;
             alertPictureBox.Height = (int)(60 * zoom);
             alertPictureBox.SizeMode = PictureBoxSizeMode.Zoom;

@@ -39,6 +39,11 @@ namespace iCurrency_Desktop.Subscriptions
 
         public event EventHandler<AlertImageReceivedEventArgs> AlertImageReceived;
 
+        /// <summary>
+        /// The last alert raised, for a window that starts listening after it.
+        /// </summary>
+        public AlertImageReceivedEventArgs LatestAlert { get; private set; }
+
         public SubscriptionManager()
         {
             AllCurrencies = new List<CDS>();
@@ -105,8 +110,11 @@ namespace iCurrency_Desktop.Subscriptions
                     using (WebClient webClient = new WebClient())
                         return Image.FromStream(new MemoryStream(webClient.DownloadData(alert.image)));
                 });
-                if (image != null && AlertImageReceived != null)
-                    AlertImageReceived(this, new AlertImageReceivedEventArgs(image, alert.link, alert.id));
+                if (image == null)
+                    continue;
+                LatestAlert = new AlertImageReceivedEventArgs(image, alert.link, alert.id);
+                if (AlertImageReceived != null)
+                    AlertImageReceived(this, LatestAlert);
             }
         }
 
