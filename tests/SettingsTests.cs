@@ -21,6 +21,17 @@ namespace iCurrency_Desktop.Tests
         }
 
         [Fact]
+        public void FirstStartWithoutTheServiceShowsWhyAndStops()
+        {
+            App.Start(firstStart: true);
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\GarreZa");
+            Program.Services.Url = "http://localhost:1/GarreZaServices.asmx";
+            var shown = App.ClosingMessageBoxes(() => Assert.ThrowsAny<System.Exception>(() => Program.Settings.LoadSettings()));
+            Assert.Contains(shown, text => text.StartsWith("Impossible to connect"));
+            Assert.Null(Registry.CurrentUser.OpenSubKey(@"Software\GarreZa\iCurrency Desktop 1.0").GetValue("MyPushID"));
+        }
+
+        [Fact]
         public void UpdatesAreDownloadedAndTheirFlagsLoaded()
         {
             App.Start(firstStart: true);
