@@ -1,3 +1,4 @@
+// Part of the stand-in for the currency-alert web service (see Program.cs in this folder).
 using System.Globalization;
 using iCurrency_Desktop.LimitedSecurityWebServices;
 
