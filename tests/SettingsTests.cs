@@ -27,6 +27,8 @@ namespace iCurrency_Desktop.Tests
             Registry.CurrentUser.DeleteSubKeyTree(@"Software\GarreZa");
             Program.Services.Url = "http://localhost:1/GarreZaServices.asmx";
             var shown = App.ClosingMessageBoxes(() => Assert.ThrowsAny<System.Exception>(() => Program.Settings.LoadSettings()));
+            // Application.Exit posted a quit message; take it, so later dialogs run their loops
+            System.Windows.Forms.Application.DoEvents();
             Assert.Contains(shown, text => text.StartsWith("Impossible to connect"));
             Assert.Null(Registry.CurrentUser.OpenSubKey(@"Software\GarreZa\iCurrency Desktop 1.0").GetValue("MyPushID"));
         }
