@@ -394,6 +394,9 @@ namespace iCurrency_Desktop
                 }
                 else if (e.KeyChar == '\x1b')
                 {
+                    // The stored value goes back into the box, so Save does not parse the
+                    // discarded text.
+                    textbox.Text = (textbox == percentTextBox ? percent : textbox == highTextBox ? maxValue : minValue).ToString("0.0###", CultureInfo.InvariantCulture);
                     textbox.Visible = false;
                 }
             }
@@ -505,6 +508,7 @@ namespace iCurrency_Desktop
             g.DrawString("Required performance", font1, brush1, 10 * Program.Settings.ZoomFactor, 153 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
             
+            path.Dispose();
             path = new System.Drawing.Drawing2D.GraphicsPath();
 
 
@@ -554,6 +558,19 @@ namespace iCurrency_Desktop
             g.DrawString("Report values below", font2, brush3, 24 * Program.Settings.ZoomFactor, desp + 221 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             g.DrawString(minValue.ToString("0.0###", CultureInfo.InvariantCulture), font5, brush1, 231 * Program.Settings.ZoomFactor, desp + 218 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             g.DrawString("Notifications", font2, brush3, 24 * Program.Settings.ZoomFactor, desp +260 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+
+            font1.Dispose();
+            font2.Dispose();
+            font3.Dispose();
+            font4.Dispose();
+            font5.Dispose();
+            pen1.Dispose();
+            brush1.Dispose();
+            brush2.Dispose();
+            brush3.Dispose();
+            brush4.Dispose();
+            path.Dispose();
+            matrix.Dispose();
 
 
 
@@ -676,6 +693,7 @@ namespace iCurrency_Desktop
             }
             else if (e.KeyChar=='\x1b')
             {
+                hoursNumericUpDown.Value = hours;
                 hoursNumericUpDown.Visible = false;
             }
         }
@@ -714,7 +732,7 @@ namespace iCurrency_Desktop
                 Program.Subscriptions.getDefaultMinMaxValues(firstCurrency, secondCurrency, out minValue, out maxValue);
                 resetHighLowButton_Click(sender, e);
             }
-            changeFromCurrencyButton.Visible = false;
+            changeToCurrencyButton.Visible = false;
             
         }
 

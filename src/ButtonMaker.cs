@@ -61,6 +61,7 @@ namespace iCurrency_Desktop
                     drawEmbossedText(text, g, baseImage, buttonFont); 
                 }
             }
+            buttonFont.Dispose();
             return baseImage;
         }
 

@@ -88,6 +88,11 @@ namespace iCurrency_Desktop {
             rectangle.Y = firstAmountTextBox.Bottom + 10 * Program.Settings.ZoomFactor;
             graphics.DrawString (subscription.to, font, brush, rectangle, format);
 
+            format.Dispose ();
+            font.Dispose ();
+            brush.Dispose ();
+            backgroundBrush.Dispose ();
+            roundRect.Dispose ();
             graphics.Dispose ();
         }
 
@@ -188,6 +193,10 @@ namespace iCurrency_Desktop {
         protected override void Dispose (bool disposing) {
             if (disposing && components != null)
                 components.Dispose ();
+            if (disposing && render != null)
+                render.Dispose ();
+            if (disposing && resizedBackground != null)
+                resizedBackground.Dispose ();
             base.Dispose (disposing);
         }
 

@@ -174,6 +174,18 @@ namespace iCurrency_Desktop
                 // 2.5 shows as "2.5%" and 0.12345 as "0.123%".
                 gTemp.DrawString(chartSettings.proximity.ToString("0.0##'%'", CultureInfo.InvariantCulture), smallFont, blue, proxTextBox.Left, proxTextBox.Top + proxTextBox.Height / 4f - smallFont.Height / 4f, StringFormat.GenericTypographic);
                 gTemp.DrawString("Data Merge Proximity", smallFont, blue, 42 * Program.Settings.ZoomFactor, proxTextBox.Top + proxTextBox.Height / 4f - smallFont.Height / 4f, StringFormat.GenericTypographic);
+
+                headerFont.Dispose();
+                smallFont.Dispose();
+                bigFont.Dispose();
+                miniFont.Dispose();
+                miniFontBlue.Dispose();
+                fadedWhite.Dispose();
+                white.Dispose();
+                lightGray.Dispose();
+                blue.Dispose();
+                fadedWhiteBrush.Dispose();
+                gp.Dispose();
             }
 
             using (Graphics graphics = Graphics.FromImage(render))
@@ -231,7 +243,12 @@ namespace iCurrency_Desktop
             // the settings before they are written. If the text does not parse, the old proximity
             // is kept.
             textBox_KeyPress(proxTextBox, new KeyPressEventArgs('\r'));
-            saveChartSettingsToFile();
+            if (!saveChartSettingsToFile())
+            {
+                // The dialog stays open with the edits, so the user can try again or cancel.
+                MessageBox.Show("Could not save the chart settings.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             Close();
         }
 
@@ -262,10 +279,10 @@ namespace iCurrency_Desktop
         }
 
         /// <summary>
-        /// Writes the live settings and, on success, makes them the saved snapshot. Failures are
-        /// swallowed.
+        /// Writes the live settings and, on success, makes them the saved snapshot. Answers whether
+        /// the file was written.
         /// </summary>
-        public static void saveChartSettingsToFile()
+        public static bool saveChartSettingsToFile()
         {
             try
             {
@@ -284,11 +301,13 @@ namespace iCurrency_Desktop
                 }
 
                 // The snapshot is taken only after the file was written. If writing throws, the
-                // old snapshot stays, and closing the form goes back to it.
+                // old snapshot stays, and Save keeps the dialog open.
                 savedChartSettings = new ChartSettings(chartSettings);
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 
@@ -337,8 +356,9 @@ namespace iCurrency_Desktop
             }
             else if (e.KeyChar == (char)27)
             {
-                // Esc hides the box without parsing. The next hover refills it from the stored
-                // value.
+                // Esc hides the box without parsing and puts the stored value back, so Save does
+                // not parse the discarded text.
+                proxTextBox.Text = chartSettings.proximity.ToString("0.0###", CultureInfo.InvariantCulture);
                 proxTextBox.Visible = false;
             }
 

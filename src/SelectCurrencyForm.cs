@@ -211,6 +211,7 @@ namespace iCurrency_Desktop
             finalRenderGraphics.Dispose();                        
 
             drawGraphics.DrawImage(finalRender, 0, 0);
+            finalRender.Dispose();
 
             if (graphics == null)
             {
@@ -225,6 +226,7 @@ namespace iCurrency_Desktop
         private void UpdateForeground()
         {
             // create some grating surface
+            if (listRender != null) listRender.Dispose();
             listRender = new Bitmap(
                 currenciesListPanel.Width,
                 filteredCurrencies.Count > 0 ? (int)(currencyHeight * filteredCurrencies.Count) : (int)currencyHeight,
@@ -279,6 +281,12 @@ namespace iCurrency_Desktop
                 height += currencyHeight;
             }
 
+            solidLinePen.Dispose();
+            transparentLinePen.Dispose();
+            solidFontBrush.Dispose();
+            transparentBrush.Dispose();
+            drawFont.Dispose();
+            subFont.Dispose();
             g.Dispose();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using iCurrency_Desktop.LimitedSecurityWebServices;
@@ -31,6 +32,12 @@ namespace iCurrency_Desktop.Tests
             App.Type(form, "percentTextBox", "2.5");
             App.Type(form, "highTextBox", "0.5");
             App.Type(form, "lowTextBox", "2.0");
+            form.Show();
+            var percentBox = (TextBox)App.Field(form, "percentTextBox");
+            percentBox.Visible = true;
+            percentBox.Focus();
+            percentBox.Text = "9";
+            App.Call(form, "textBox_KeyPress", percentBox, new KeyPressEventArgs((char)27));
             App.Call(form, "saveButton_Click", null, EventArgs.Empty);
 
             Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -90,8 +97,10 @@ namespace iCurrency_Desktop.Tests
 
             search.Text = "e";
             Assert.Equal("EUR", form.SelectedCurrency.code);
+            var list = (Bitmap)App.Field(form, "listRender");
             search.Text = "pound";
             Assert.Equal("GBP", form.SelectedCurrency.code);
+            Assert.Throws<ArgumentException>(() => list.Width);
             search.Text = "zzz";
             Assert.Null(form.SelectedCurrency);
         }
@@ -139,6 +148,13 @@ namespace iCurrency_Desktop.Tests
             ConfigureChartForm.chartSettings = null;
             ConfigureChartForm.loadChartSettingsFromFile();
             Assert.Equal(!before, ConfigureChartForm.chartSettings.showMinMaxLines);
+            Assert.Equal(2.5, ConfigureChartForm.chartSettings.proximity);
+
+            form = new ConfigureChartForm();
+            form.Show();
+            ((TextBox)App.Field(form, "proxTextBox")).Text = "7";
+            App.Call(form, "textBox_KeyPress", null, new KeyPressEventArgs((char)27));
+            App.Call(form, "saveButton_Click", null, EventArgs.Empty);
             Assert.Equal(2.5, ConfigureChartForm.chartSettings.proximity);
 
             form = new ConfigureChartForm();
