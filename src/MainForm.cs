@@ -42,7 +42,7 @@ namespace iCurrency_Desktop
 
             AddButton("Add", (s, e) => EditSubscription(null));
             AddButton("Edit", (s, e) => { if (selectedSubscription != null) EditSubscription(selectedSubscription); });
-            AddButton("Calculator", (s, e) => { if (selectedSubscription != null) new CalculatorForm(selectedSubscription).ShowDialog(this); });
+            AddButton("Calculator", (s, e) => { if (selectedSubscription != null) using (var calculator = new CalculatorForm(selectedSubscription)) calculator.ShowDialog(this); });
             AddButton("Chart Settings", (s, e) => { new ConfigureChartForm().ShowDialog(this); chartPanel.Invalidate(); });
             AddButton("Help", (s, e) => OpenLink(Program.Settings.HelpURL));
             AddButton("Contact", (s, e) => OpenLink(Program.Settings.InfoURL));
