@@ -63,7 +63,7 @@ namespace iCurrency_Desktop.Tests
             Program.Services.Url = "http://localhost:1/nothing";
             Program.Subscriptions.LoadAllCurrencies();
             Assert.Equal(6, Program.Subscriptions.AllCurrencies.Count);
-            Assert.Equal(Communications.CommmunicationsStatus.Error, Program.Communications.Status);
+            Assert.Equal(Communications.CommunicationsStatus.Error, Program.Communications.Status);
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace iCurrency_Desktop.Communications
         }
 
         // a nice clean property for getting the current status.
-        public CommmunicationsStatus Status { get; private set; }
+        public CommunicationsStatus Status { get; private set; }
 
         // a read only property that reports whether no communication tasks are in progress.
         public bool Free
@@ -79,7 +79,7 @@ namespace iCurrency_Desktop.Communications
             numberOfTasks++;
 
             // set the status to busy
-            Status = CommmunicationsStatus.Busy;
+            Status = CommunicationsStatus.Busy;
 
             // throw the event, if we went from not busy to busy.
             if (statusChanged && communicationsStatusChanged != null)
@@ -102,7 +102,7 @@ namespace iCurrency_Desktop.Communications
             if (this.Free)
             {
                 // set the status to error.
-                Status = CommmunicationsStatus.Error;
+                Status = CommunicationsStatus.Error;
 
                 // This fires only when the last task ends. A failure while other tasks are still
                 // running leaves the status Busy.
@@ -125,7 +125,7 @@ namespace iCurrency_Desktop.Communications
             if (this.Free)
             {
                 // set the status to ready.
-                Status = CommmunicationsStatus.Ready;
+                Status = CommunicationsStatus.Ready;
 
                 // Invoking a delegate with no subscribers would throw, so it is tested for null
                 // first.

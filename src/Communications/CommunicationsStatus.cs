@@ -1,6 +1,6 @@
 namespace iCurrency_Desktop.Communications
 {
-    enum CommmunicationsStatus
+    enum CommunicationsStatus
     {
         Ready,
         Busy,
