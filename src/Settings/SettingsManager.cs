@@ -29,6 +29,8 @@ namespace iCurrency_Desktop.Settings
         
         const int defaultVersionNumber = 64;
 
+        const int maxPushIdLength = 64;
+
         const bool defaultShowLowHigh = true;
 
         const bool defaultShowPercent = true;
@@ -123,48 +125,38 @@ namespace iCurrency_Desktop.Settings
             NetworkInterface[] networkCards = NetworkInterface.GetAllNetworkInterfaces();
 
 
-            string crd_mac = null;
-            string wir_mac = null;
+            string ethernetMac = null;
+            string wirelessMac = null;
 
-
+            foreach (NetworkInterface nc in networkCards)
             {
-
-                foreach (NetworkInterface nc in networkCards)
+                if ((nc.NetworkInterfaceType == NetworkInterfaceType.Ethernet) && (ethernetMac == null))
                 {
-                    if ((nc.NetworkInterfaceType == NetworkInterfaceType.Ethernet) && (crd_mac == null))
-                    {
-                        crd_mac = nc.GetPhysicalAddress().ToString();
-                    }
-                    else
-                        if ((nc.NetworkInterfaceType == NetworkInterfaceType.Wireless80211) && (wir_mac == null))
-                        {
-                            wir_mac = nc.GetPhysicalAddress().ToString();                            
-                        }
+                    ethernetMac = nc.GetPhysicalAddress().ToString();
                 }
-
+                else
+                    if ((nc.NetworkInterfaceType == NetworkInterfaceType.Wireless80211) && (wirelessMac == null))
+                    {
+                        wirelessMac = nc.GetPhysicalAddress().ToString();                            
+                    }
             }
 
-            return (crd_mac != null ? crd_mac : wir_mac)+"3";
+            return (ethernetMac != null ? ethernetMac : wirelessMac)+"3";
         }
 
         public void CreateSettings()
         {            
             Registry.CurrentUser.CreateSubKey(regKeyName);
             
-            string aux = GetProcessorID();
-            string aux1 = GetMACAddress();
+            string processorId = GetProcessorID();
+            string macAddress = GetMACAddress();
 
-            string publicPushID="",c;
-            
-            
-            long aux2 = DateTime.Now.Ticks;
-            c = aux2.ToString("X16");
-            c = Environment.UserName;
-            publicPushID = "D10:" + aux1 + ":" + c + ":" + aux;
+            string userName = Environment.UserName;
+            string publicPushID = "D10:" + macAddress + ":" + userName + ":" + processorId;
 
-            if (publicPushID.Length > defaultVersionNumber)
+            if (publicPushID.Length > maxPushIdLength)
             {
-                publicPushID = publicPushID.Substring(0, defaultVersionNumber);
+                publicPushID = publicPushID.Substring(0, maxPushIdLength);
             }
             MyPushID = publicPushID;
             
