@@ -120,21 +120,20 @@ namespace iCurrency_Desktop
         {
             List<Inflection> inflections = new List<Inflection>();
 
-            double max = 1e20;
-            double min = 0;
+            double min = 1e20;
+            double max = 0;
 
             foreach (double f in samples)
             {
-                max = Math.Min(max, f);
-                min = Math.Max(min, f);
+                min = Math.Min(min, f);
+                max = Math.Max(max, f);
             }
 
-            // Scales values to 0..1 (max ends up holding the smallest value and min the largest),
-            // so the 0.01 step threshold is 1% of the range. A flat series divides 0 by 0, and NaN
-            // steps never pass the threshold, so no inflections are found.
+            // Scales values to 0..1, so the 0.01 step threshold is 1% of the range. A flat series
+            // divides 0 by 0, and NaN steps never pass the threshold, so no inflections are found.
             List<double> nonDimensional = new List<double>(samples);
             for (int j = 0; j < nonDimensional.Count; j++)
-                nonDimensional[j] = (nonDimensional[j] - max) / (min - max);
+                nonDimensional[j] = (nonDimensional[j] - min) / (max - min);
 
             double prevPos = nonDimensional[0];
 
@@ -452,7 +451,7 @@ namespace iCurrency_Desktop
         public static Dictionary<string, double> getProbabilities(List<float> data, double proximity)
         {
             List<double> filtered = filter(data);
-            List<Inflection> inflect = findInflections(filtered);
+            List<Inflection> inflections = findInflections(filtered);
             // The current rate is the last raw value, not the smoothed one.
             double currentRate = data[data.Count - 1];
 
@@ -460,10 +459,8 @@ namespace iCurrency_Desktop
             // proximity is a percentage of the current rate, used both as merge distance and as
             // clearance. For example, 1 at rate 1.25 gives 0.0125. 3 matches the three levels
             // getStats reads.
-            getMergedInflections(inflect, currentRate, 3, proximity*0.01*currentRate, proximity*0.01*currentRate, out peaks, out troughs);
-            Dictionary<string, double> probs = getStats(peaks, troughs, currentRate, data);
-
-            return probs;
+            getMergedInflections(inflections, currentRate, 3, proximity*0.01*currentRate, proximity*0.01*currentRate, out peaks, out troughs);
+            return getStats(peaks, troughs, currentRate, data);
         }
     }
 }
