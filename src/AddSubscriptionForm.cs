@@ -433,18 +433,18 @@ namespace iCurrency_Desktop
 
 
 
-            Font font1 = new Font("Arial", (float)(13.5 * Program.Settings.ZoomFactor), FontStyle.Bold);
-            Font font2 = new Font("Trebuchet MS", (float)(13f * Program.Settings.ZoomFactor), FontStyle.Regular);
-            Font font3 = new Font("Trebuchet MS", (float)(18f * Program.Settings.ZoomFactor), FontStyle.Regular);
-            Font font4 = new Font("Arial", (float)(10f * Program.Settings.ZoomFactor), FontStyle.Regular);
-            Font font5 = new Font("Trebuchet MS", (float)(15f * Program.Settings.ZoomFactor), FontStyle.Regular);
+            Font headerFont = new Font("Arial", (float)(13.5 * Program.Settings.ZoomFactor), FontStyle.Bold);
+            Font labelFont = new Font("Trebuchet MS", 13f * Program.Settings.ZoomFactor, FontStyle.Regular);
+            Font codeFont = new Font("Trebuchet MS", 18f * Program.Settings.ZoomFactor, FontStyle.Regular);
+            Font nameFont = new Font("Arial", 10f * Program.Settings.ZoomFactor, FontStyle.Regular);
+            Font valueFont = new Font("Trebuchet MS", 15f * Program.Settings.ZoomFactor, FontStyle.Regular);
 
 
-            Pen pen1 = new Pen(Color.FromArgb(125, Color.White), 1f);
-            Brush brush1 = new SolidBrush(Color.White);
-            Brush brush2 = new SolidBrush(Color.Gray);
-            Brush brush3 = new SolidBrush(Color.Blue);
-            Brush brush4 = new SolidBrush(Color.FromArgb(125, Color.White));
+            Pen fadedWhite = new Pen(Color.FromArgb(125, Color.White), 1f);
+            Brush white = new SolidBrush(Color.White);
+            Brush gray = new SolidBrush(Color.Gray);
+            Brush blue = new SolidBrush(Color.Blue);
+            Brush fadedWhiteBrush = new SolidBrush(Color.FromArgb(125, Color.White));
 
 
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -466,8 +466,8 @@ namespace iCurrency_Desktop
             
             // Each heading is drawn twice: gray offset by 2 units, then white, giving a drop
             // shadow.
-            g.DrawString("Currencies", font1, brush2, 12f *Program.Settings.ZoomFactor, 16f * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Currencies", font1, brush1, 10f * Program.Settings.ZoomFactor, 14f * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Currencies", headerFont, gray, 12f *Program.Settings.ZoomFactor, 16f * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Currencies", headerFont, white, 10f * Program.Settings.ZoomFactor, 14f * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
             
 
@@ -485,27 +485,27 @@ namespace iCurrency_Desktop
             path.CloseFigure();
 
             
-            g.FillPath(brush4, path);
-            g.DrawPath(pen1, path);
+            g.FillPath(fadedWhiteBrush, path);
+            g.DrawPath(fadedWhite, path);
 
-            g.DrawLine(pen1,  9 * Program.Settings.ZoomFactor, 84 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, 84 * Program.Settings.ZoomFactor);
+            g.DrawLine(fadedWhite,  9 * Program.Settings.ZoomFactor, 84 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, 84 * Program.Settings.ZoomFactor);
 
 
             Bitmap bmpFlag1 = Program.Settings.LoadFlag(firstCurrency.code);
-            g.DrawString("From", font2, brush3, 21 * Program.Settings.ZoomFactor, 53 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("From", labelFont, blue, 21 * Program.Settings.ZoomFactor, 53 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             g.DrawImage(bmpFlag1, 71 * Program.Settings.ZoomFactor, 50 * Program.Settings.ZoomFactor, 40 * Program.Settings.ZoomFactor, 25 * Program.Settings.ZoomFactor);
-            g.DrawString(firstCurrency.code, font3, brush1, 122 * Program.Settings.ZoomFactor, 48 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString(firstCurrency.name, font4, brush1, 175 * Program.Settings.ZoomFactor, 56 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(firstCurrency.code, codeFont, white, 122 * Program.Settings.ZoomFactor, 48 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(firstCurrency.name, nameFont, white, 175 * Program.Settings.ZoomFactor, 56 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             
             Bitmap bmpFlag2 = Program.Settings.LoadFlag(secondCurrency.code);
-            g.DrawString("To", font2, brush3, 42 * Program.Settings.ZoomFactor, 100 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("To", labelFont, blue, 42 * Program.Settings.ZoomFactor, 100 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             g.DrawImage(bmpFlag2, 71 * Program.Settings.ZoomFactor, 94 * Program.Settings.ZoomFactor, 40 * Program.Settings.ZoomFactor, 25 * Program.Settings.ZoomFactor);
-            g.DrawString(secondCurrency.code, font3, brush1, 122 * Program.Settings.ZoomFactor, 92 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString(secondCurrency.name, font4, brush1, 175 * Program.Settings.ZoomFactor, 100 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(secondCurrency.code, codeFont, white, 122 * Program.Settings.ZoomFactor, 92 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(secondCurrency.name, nameFont, white, 175 * Program.Settings.ZoomFactor, 100 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
             
-            g.DrawString("Required performance", font1, brush2, 12 * Program.Settings.ZoomFactor, 155 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Required performance", font1, brush1, 10 * Program.Settings.ZoomFactor, 153 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Required performance", headerFont, gray, 12 * Program.Settings.ZoomFactor, 155 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Required performance", headerFont, white, 10 * Program.Settings.ZoomFactor, 153 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
             
             path.Dispose();
@@ -520,55 +520,55 @@ namespace iCurrency_Desktop
             path.CloseFigure();
 
             
-            g.FillPath(brush4, path);
-            g.DrawPath(pen1, path);
+            g.FillPath(fadedWhiteBrush, path);
+            g.DrawPath(fadedWhite, path);
 
-            g.DrawLine(pen1,  9 * Program.Settings.ZoomFactor, 246 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, 246 * Program.Settings.ZoomFactor);
+            g.DrawLine(fadedWhite,  9 * Program.Settings.ZoomFactor, 246 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, 246 * Program.Settings.ZoomFactor);
            
            
           
-            g.DrawString("Show changes bigger than", font2, brush3, 24 * Program.Settings.ZoomFactor, 192 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Show changes bigger than", labelFont, blue, 24 * Program.Settings.ZoomFactor, 192 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             // Quoted characters are literals, so 1.0 shows "1.0%" and 0.25 shows "0.25%".
-            g.DrawString(percent.ToString("0.0#'%'", CultureInfo.InvariantCulture), font5, brush1, 231 * Program.Settings.ZoomFactor, 188 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("that occurred in the past", font2, brush3, 24 * Program.Settings.ZoomFactor, 221 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(percent.ToString("0.0#'%'", CultureInfo.InvariantCulture), valueFont, white, 231 * Program.Settings.ZoomFactor, 188 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("that occurred in the past", labelFont, blue, 24 * Program.Settings.ZoomFactor, 221 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             // 24 is shown as "24 hrs".
-            g.DrawString(hours.ToString("0' hrs'", CultureInfo.InvariantCulture), font5, brush1, 231 * Program.Settings.ZoomFactor, 218 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Notifications", font2, brush3, 24 * Program.Settings.ZoomFactor, 260 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(hours.ToString("0' hrs'", CultureInfo.InvariantCulture), valueFont, white, 231 * Program.Settings.ZoomFactor, 218 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Notifications", labelFont, blue, 24 * Program.Settings.ZoomFactor, 260 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
-            g.DrawString("Limits", font1, brush2, 12 * Program.Settings.ZoomFactor, 315 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Limits", font1, brush1, 10 * Program.Settings.ZoomFactor, 313 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Limits", headerFont, gray, 12 * Program.Settings.ZoomFactor, 315 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Limits", headerFont, white, 10 * Program.Settings.ZoomFactor, 313 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
             
             // The limits box reuses the performance box path shifted down 160 design units, and
-            // its text rows use the same y offsets plus desp. Transform changes the path in place,
-            // which is why the performance box is filled and drawn before this.
-            float desp=160 * Program.Settings.ZoomFactor ;
+            // its text rows use the same y offsets plus limitsOffset. Transform changes the path in
+            // place, which is why the performance box is filled and drawn before this.
+            float limitsOffset=160 * Program.Settings.ZoomFactor ;
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-            matrix.Translate(0 * Program.Settings.ZoomFactor, desp);
+            matrix.Translate(0 * Program.Settings.ZoomFactor, limitsOffset);
             path.Transform(matrix);
 
 
-            g.FillPath(brush4, path);
-            g.DrawPath(pen1, path);
+            g.FillPath(fadedWhiteBrush, path);
+            g.DrawPath(fadedWhite, path);
 
-            g.DrawLine(pen1,  9 * Program.Settings.ZoomFactor, desp + 246 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, desp + 246 * Program.Settings.ZoomFactor);
-            g.DrawString("Report values above", font2, brush3, 24 * Program.Settings.ZoomFactor, desp + 192 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawLine(fadedWhite,  9 * Program.Settings.ZoomFactor, limitsOffset + 246 * Program.Settings.ZoomFactor, 310 * Program.Settings.ZoomFactor, limitsOffset + 246 * Program.Settings.ZoomFactor);
+            g.DrawString("Report values above", labelFont, blue, 24 * Program.Settings.ZoomFactor, limitsOffset + 192 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
             // At least one decimal and at most four: 2 shows "2.0", and 1.23456 shows "1.2346".
-            g.DrawString(maxValue.ToString("0.0###", CultureInfo.InvariantCulture), font5, brush1, 231 * Program.Settings.ZoomFactor, desp + 188 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Report values below", font2, brush3, 24 * Program.Settings.ZoomFactor, desp + 221 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString(minValue.ToString("0.0###", CultureInfo.InvariantCulture), font5, brush1, 231 * Program.Settings.ZoomFactor, desp + 218 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
-            g.DrawString("Notifications", font2, brush3, 24 * Program.Settings.ZoomFactor, desp +260 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(maxValue.ToString("0.0###", CultureInfo.InvariantCulture), valueFont, white, 231 * Program.Settings.ZoomFactor, limitsOffset + 188 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Report values below", labelFont, blue, 24 * Program.Settings.ZoomFactor, limitsOffset + 221 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString(minValue.ToString("0.0###", CultureInfo.InvariantCulture), valueFont, white, 231 * Program.Settings.ZoomFactor, limitsOffset + 218 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+            g.DrawString("Notifications", labelFont, blue, 24 * Program.Settings.ZoomFactor, limitsOffset +260 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
-            font1.Dispose();
-            font2.Dispose();
-            font3.Dispose();
-            font4.Dispose();
-            font5.Dispose();
-            pen1.Dispose();
-            brush1.Dispose();
-            brush2.Dispose();
-            brush3.Dispose();
-            brush4.Dispose();
+            headerFont.Dispose();
+            labelFont.Dispose();
+            codeFont.Dispose();
+            nameFont.Dispose();
+            valueFont.Dispose();
+            fadedWhite.Dispose();
+            white.Dispose();
+            gray.Dispose();
+            blue.Dispose();
+            fadedWhiteBrush.Dispose();
             path.Dispose();
             matrix.Dispose();
 
@@ -728,7 +728,6 @@ namespace iCurrency_Desktop
             if (selform.ShowDialog() == DialogResult.OK)
             {
                 secondCurrency = selform.SelectedCurrency;
-                changeToCurrencyButton.Visible = false;
                 Program.Subscriptions.getDefaultMinMaxValues(firstCurrency, secondCurrency, out minValue, out maxValue);
                 resetHighLowButton_Click(sender, e);
             }
