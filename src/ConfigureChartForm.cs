@@ -65,17 +65,17 @@ namespace iCurrency_Desktop
             showApproximationCurveSlider.Left = showMinMaxSlider.Left;
             showApproximationCurveSlider.Image = chartSettings.showApproximationCurve ? Properties.Resources.SliderOn : Properties.Resources.SliderOff;
 
-            displayDefaultButton.Font = new Font("Trebuchet MS", (float)(13 * Program.Settings.ZoomFactor), FontStyle.Regular, GraphicsUnit.Point);
+            displayDefaultButton.Font = new Font("Trebuchet MS", 13 * Program.Settings.ZoomFactor, FontStyle.Regular, GraphicsUnit.Point);
             displayDefaultButton.ForeColor = System.Drawing.Color.Blue;
             displayDefaultButton.Top = topBarPanel.Bottom + (int)(60 * Program.Settings.ZoomFactor);
             displayDefaultButton.Left = topBarPanel.Left + (int)(30 * Program.Settings.ZoomFactor);
 
-            displayAutoWarningButton.Font = new Font("Trebuchet MS", (float)(13 * Program.Settings.ZoomFactor), FontStyle.Regular, GraphicsUnit.Point);
+            displayAutoWarningButton.Font = new Font("Trebuchet MS", 13 * Program.Settings.ZoomFactor, FontStyle.Regular, GraphicsUnit.Point);
             displayAutoWarningButton.ForeColor = System.Drawing.Color.Blue;
             displayAutoWarningButton.Top = topBarPanel.Bottom + (int)(90 * Program.Settings.ZoomFactor);
             displayAutoWarningButton.Left = topBarPanel.Left + (int)(30 * Program.Settings.ZoomFactor);
 
-            displayAutoNoWarningButton.Font = new Font("Trebuchet MS", (float)(13 * Program.Settings.ZoomFactor), FontStyle.Regular, GraphicsUnit.Point);
+            displayAutoNoWarningButton.Font = new Font("Trebuchet MS", 13 * Program.Settings.ZoomFactor, FontStyle.Regular, GraphicsUnit.Point);
             displayAutoNoWarningButton.ForeColor = System.Drawing.Color.Blue;
             displayAutoNoWarningButton.Top = topBarPanel.Bottom + (int)(120 * Program.Settings.ZoomFactor);
             displayAutoNoWarningButton.Left = topBarPanel.Left + (int)(30 * Program.Settings.ZoomFactor);
@@ -131,15 +131,12 @@ namespace iCurrency_Desktop
             using (Graphics gTemp = Graphics.FromImage(renderTemp))
             {
                 Font headerFont = new Font("Arial", (float)(13.5 * Program.Settings.ZoomFactor), FontStyle.Bold);
-                Font smallFont = new Font("Trebuchet MS", (float)(13 * Program.Settings.ZoomFactor), FontStyle.Regular);
-                Font bigFont = new Font("Trebuchet MS", (float)(18 * Program.Settings.ZoomFactor), FontStyle.Regular);
-                Font miniFont = new Font("Arial", (float)(10 * Program.Settings.ZoomFactor), FontStyle.Regular);
-                Font miniFontBlue = new Font("Trebuchet MS", (float)(15 * Program.Settings.ZoomFactor), FontStyle.Regular);
+                Font smallFont = new Font("Trebuchet MS", 13 * Program.Settings.ZoomFactor, FontStyle.Regular);
 
                 Pen fadedWhite = new Pen(Color.FromArgb(125, Color.White), 1);
 
                 Brush white = new SolidBrush(Color.White);
-                Brush lightGray = new SolidBrush(Color.Gray);
+                Brush gray = new SolidBrush(Color.Gray);
                 Brush blue = new SolidBrush(Color.Blue);
                 Brush fadedWhiteBrush = new SolidBrush(Color.FromArgb(125, Color.White));
 
@@ -148,7 +145,7 @@ namespace iCurrency_Desktop
                 gTemp.DrawImage(resizedBackground, 0, 0);
 
                 // Gray text offset by 2 units under the white text gives a drop shadow.
-                gTemp.DrawString("Chart Display Options", headerFont, lightGray, 12 * Program.Settings.ZoomFactor, topBarPanel.Height + 16 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
+                gTemp.DrawString("Chart Display Options", headerFont, gray, 12 * Program.Settings.ZoomFactor, topBarPanel.Height + 16 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
                 gTemp.DrawString("Chart Display Options", headerFont, white, 10 * Program.Settings.ZoomFactor, topBarPanel.Height + 14 * Program.Settings.ZoomFactor, StringFormat.GenericTypographic);
 
                 System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
@@ -177,12 +174,9 @@ namespace iCurrency_Desktop
 
                 headerFont.Dispose();
                 smallFont.Dispose();
-                bigFont.Dispose();
-                miniFont.Dispose();
-                miniFontBlue.Dispose();
                 fadedWhite.Dispose();
                 white.Dispose();
-                lightGray.Dispose();
+                gray.Dispose();
                 blue.Dispose();
                 fadedWhiteBrush.Dispose();
                 gp.Dispose();
@@ -354,7 +348,7 @@ namespace iCurrency_Desktop
                 proxTextBox.Visible = false;
                 drawScreen();
             }
-            else if (e.KeyChar == (char)27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 // Esc hides the box without parsing and puts the stored value back, so Save does
                 // not parse the discarded text.
@@ -370,7 +364,7 @@ namespace iCurrency_Desktop
                 // catches the handled Enter and Esc.
                 if (!CultureInfo.InvariantCulture.NumberFormat.CurrencyDecimalSeparator.Contains(e.KeyChar) || proxTextBox.Text.Contains(e.KeyChar))
                 {
-                    if (e.KeyChar != 0x08)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.KeyChar = '\0';
                     }
