@@ -172,11 +172,11 @@ namespace iCurrency_Desktop {
         }
 
         private void amountTextBoxes_KeyPress (object sender, KeyPressEventArgs e) {
-            // Accepts digits, backspace (char 8) and the invariant decimal separator. The
+            // Accepts digits, backspace and the invariant decimal separator. The
             // separator is accepted only if the box does not already contain one.
             if (!char.IsDigit (e.KeyChar)
                 && !(CultureInfo.InvariantCulture.NumberFormat.CurrencyDecimalSeparator.Contains (e.KeyChar) && !((Control) sender).Text.Contains (e.KeyChar))
-                && e.KeyChar != (char) 8) {
+                && e.KeyChar != (char) Keys.Back) {
                 // Setting KeyChar to '\0' makes the text box drop the keystroke.
                 e.KeyChar = '\0';
             }

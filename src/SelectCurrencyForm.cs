@@ -414,7 +414,7 @@ namespace iCurrency_Desktop
                     SystemSounds.Beep.Play();
                 }
                 // enter?
-                else if (e.KeyChar == 13 && this.SelectedCurrency != null)
+                else if (e.KeyChar == (char)Keys.Enter && this.SelectedCurrency != null)
                 {
                     this.DialogResult = DialogResult.OK;
                 }
@@ -483,13 +483,12 @@ namespace iCurrency_Desktop
         {
             if (this.searchTextBox.Focused)
             {
-                // 27 is the Escape character.
-                if (e.KeyChar == 27)
+                if (e.KeyChar == (char)Keys.Escape)
                 {
                     searchTextBox.Text = "";
                     unfocusTextbox();
                 }
-                else if (e.KeyChar == 13)
+                else if (e.KeyChar == (char)Keys.Enter)
                 {
                     if (this.SelectedCurrency != null)
                     {
