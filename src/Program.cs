@@ -6,7 +6,6 @@ using iCurrency_Desktop.Settings;
 using iCurrency_Desktop.Subscriptions;
 using System.Net;
 using System.Threading;
-using System.Diagnostics;
 
 namespace iCurrency_Desktop
 {
@@ -24,8 +23,6 @@ namespace iCurrency_Desktop
         [STAThread]
         static void Main(string[] args)
         {
-            Stopwatch sw = new Stopwatch();
-            sw.Start();
             ServicePointManager.Expect100Continue = false;
             if (WebRequest.DefaultWebProxy != null)
             {
